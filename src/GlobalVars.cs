@@ -67,7 +67,7 @@ public class GlobalVars : MonoBehaviour
         moneyEarned = 0;
         wonAll = false;
         soundTime = 0;
-        items = new string[7];
+        items = new string[] { "", "", "", "", "", "", "" };
         throwAwayItem = false;
         nextSceneAfterThrowAwayItem = false;
         games = new List<string>();
