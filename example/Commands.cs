@@ -38,8 +38,9 @@ public static class Commands
                 UnityEngine.Random.InitState(int.Parse(words[1]));
                 break;
             case "show":
+                Player.Frame();
                 Show();
-                break;
+                return;
             default:
                 throw new FormatException();
         }

@@ -120,12 +120,12 @@ public class Jobs : Play
     {
         Vars.games.AddRange(new[] { "Slots", "BettingGame" });
         Enter("Shop", 0);
+        Do("move 0 0");
+        Assert.Null(Player.Find("Description"));
         Do("move -6 2.45");
         Assert.StartsWith("Has a 1/3 chance to upgrade all of your die", Text("DescriptionText"));
         Do("move 0 -2.5");
         Assert.Equal("Gives you a random item.", Text("DescriptionText"));
-        Do("move 0 0");
-        Assert.Null(Player.Find("Description"));
     }
 
     [Fact]

@@ -153,6 +153,7 @@ public class Rules : Play
             Do("wait 0.1");
             Assert.Equal("GameOver", Scene);
             Assert.NotNull(Player.Find("Loss"));
+            Assert.Equal(cat == "Lucky Cat" ? 51 : 1, Vars.money);
             Assert.Equal(cat == "Lucky Cat" ? "80$" : "30$", Text("MoneyEarned"));
             Assert.Equal(Empty, Vars.items);
         }
