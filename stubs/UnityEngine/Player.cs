@@ -34,6 +34,7 @@ namespace UnityEngine
             quit = false;
             sceneToLoad = -1;
             input = null;
+            Mouse(0, 0, false);
             Build(sceneIndex);
         }
 
