@@ -77,7 +77,7 @@ public class Jobs : Play
     [Fact]
     public void SlotsRoundWithPickedCardsWinsAgainstTheAIHand()
     {
-        Enter("Slots", 7);
+        Enter("Slots", 17);
         Do("press InfoButton", "press CloseInfo", "slide Slider1 2");
         Assert.Equal("2", Text("CardsAmount1"));
         Do("press AllIn", "press Lever");
@@ -157,13 +157,13 @@ public class Jobs : Play
         Vars.gameNum = 9;
         Vars.money = 500;
         Vars.items[0] = "Acorn";
-        Enter("Slots", 7);
+        Enter("Slots", 17);
         Do("press Lever", "click -5.5 3.5", "click -0.7 3.5", "click 4.1 3.5", "wait 5", "wait 0.1");
         Assert.Equal("GameOver", Scene);
         Assert.True(Vars.wonAll);
         Assert.NotNull(Player.Find("Win"));
         Assert.Null(Player.Find("Loss"));
-        Assert.Equal(new[] { "168$", "1", "0" }, new[] { Text("MoneyEarned"), Text("Wins"), Text("Losses") });
+        Assert.Equal(new[] { "180$", "1", "0" }, new[] { Text("MoneyEarned"), Text("Wins"), Text("Losses") });
         Do("click 0 0", "wait 0.1");
         Assert.Equal("Menu", Scene);
         Assert.Equal(100, Vars.money);

@@ -55,7 +55,9 @@ public class Rules : Play
         List<string> flush = Shown(5, "F\nAI: 15");
         Assert.Equal(3, flush.Count);
         Assert.Single(flush.Select(t => t.Split('_')[0]).Distinct());
-        Assert.Empty(Shown(7, "AI: 0"));
+        List<string> straight = Shown(8, "S\nAI: 25");
+        Assert.Equal(new[] { "Q", "K", "A" }, straight.Select(t => t.Split('_')[1]));
+        Assert.Empty(Shown(17, "AI: 0"));
     }
 
     [Fact]
@@ -221,6 +223,14 @@ public class Rules : Play
         Assert.Equal("Items_3", Cards("ShopItem(Clone)")[1]);
         Do("click -2 2.45");
         Assert.Equal(new[] { "Silver Dice", "Shamrock", "" }, Vars.items.Take(3));
+        Assert.Equal((1, "BettingGame"), (Vars.gameNum, Scene));
+
+        Player.Open(0);
+        Vars.games.AddRange(new[] { "Slots", "BettingGame", "Slots" });
+        Enter("Shop", 25);
+        Do("click 0 -2.5");
+        Assert.Equal(new[] { "Jade Dragon", "Loaded Dice", "" }, Vars.items.Take(3));
+        Assert.Equal((1, "BettingGame"), (Vars.gameNum, Scene));
 
         Player.Open(0);
         Vars.games.AddRange(new[] { "Slots", "BettingGame", "Slots" });
@@ -273,9 +283,10 @@ public class Rules : Play
         Assert.Equal(Empty, Vars.items);
 
         Enter("Slots", 0, "Acorn");
+        Vars.gameNum = 3;
         Vars.money = 50;
         Do("press Home");
-        Assert.Equal((100f, "Menu"), (Vars.money, Scene));
+        Assert.Equal((0, 100f, "Menu"), (Vars.gameNum, Vars.money, Scene));
         Assert.Equal(Empty, Vars.items);
     }
 }

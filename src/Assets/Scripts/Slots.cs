@@ -411,10 +411,10 @@ public class Slots : MonoBehaviour
 			return false;
 		}
 		idxs.Add(twoDList[0].IndexOf(one));
-		two = cardNumbers[idx1];
+		two = others;
 		idxs.Add(twoDList[1].IndexOf(two));
 		
-		three = cardNumbers[idx2];
+		three = others1;
 		idxs.Add(twoDList[2].IndexOf(three));
 
 
@@ -475,7 +475,10 @@ public class Slots : MonoBehaviour
 
 		for (int i = 0; i < 12; i++) {
 			string num = cardNumbers[i];
-			AIEvalStraight(num);
+			if (AIEvalStraight(num)) {
+				straight = true;
+				break;
+			}
 		}
 
 		flush = AIEvalFlush("H") || AIEvalFlush("D") || AIEvalFlush("C") || AIEvalFlush("S");
@@ -698,6 +701,7 @@ public class Slots : MonoBehaviour
 	}
 
 	public void HomeButton() {
+		varManager.Reset();
 		varManager.HomeButton();
 	}
 

@@ -227,7 +227,7 @@ public class ItemShop : MonoBehaviour
                             }
                             else
                             {
-                                RecieveItem(rndItem);
+                                RecieveItem(rndItem, i == 1);
                             }
                         }
                         
@@ -374,7 +374,7 @@ public class ItemShop : MonoBehaviour
                         }
                         else
                         {
-                            RecieveItem(item);
+                            RecieveItem(item, i == 1);
                         }
                     }
                 }
@@ -411,7 +411,7 @@ public class ItemShop : MonoBehaviour
         }
     }
 
-    void RecieveItem(Sprite item)
+    void RecieveItem(Sprite item, bool nextScene = true)
     {
         int idx = int.Parse(item.name.Split('_')[1]);
         AddItemToList(idx);
@@ -426,7 +426,7 @@ public class ItemShop : MonoBehaviour
             print(varManager.items.Length);
         }
 
-        if (!varManager.throwAwayItem)
+        if (!varManager.throwAwayItem && nextScene)
         {
             NextScene();
         }
