@@ -100,7 +100,10 @@ public class Game : MonoBehaviour
                 }
                 
             }
-            varManager.GameOver();
+            if (bet > varManager.money)
+            {
+                varManager.GameOver();
+            }
         }
 
         cardStacks = new Dictionary<int, List<GameObject>>();

@@ -31,7 +31,7 @@ public class GameOver : MonoBehaviour
 
 
         moneyText.text = string.Format("{0}", (int)varManager.moneyEarned) + "$";
-        roundText.text = string.Format("{0}", varManager.gameNum + 1);
+        roundText.text = string.Format("{0}", varManager.wonAll ? varManager.minAIBet.Count : varManager.gameNum + 1);
         multText.text = "x" + varManager.highestMult.ToString();
         winsText.text = varManager.wins.ToString();
         lossesText.text = varManager.losses.ToString();

@@ -163,7 +163,7 @@ public class Jobs : Play
         Assert.True(Vars.wonAll);
         Assert.NotNull(Player.Find("Win"));
         Assert.Null(Player.Find("Loss"));
-        Assert.Equal(new[] { "180$", "1", "0" }, new[] { Text("MoneyEarned"), Text("Wins"), Text("Losses") });
+        Assert.Equal(new[] { "180$", "10", "1", "0" }, new[] { Text("MoneyEarned"), Text("Round"), Text("Wins"), Text("Losses") });
         Do("click 0 0", "wait 0.1");
         Assert.Equal("Menu", Scene);
         Assert.Equal(100, Vars.money);

@@ -35,6 +35,11 @@ public class Rules : Play
         Assert.Equal(21, Hand(1, 6, 11));
         Assert.Equal(18, Hand(0, 1, 2));
         Assert.Equal(10, Hand(0, 20, 37));
+        Assert.Equal(50, Hand(8, 22, 36));
+        Assert.Equal(12, Hand(52, 0, 20));
+        Assert.Equal(12, Hand(12, 52, 23));
+        Assert.Equal(30, Hand(52, 14, 28));
+        Assert.Equal(48, Hand(52, 53, 52));
     }
 
     [Fact]
@@ -145,19 +150,27 @@ public class Rules : Play
     [Fact]
     public void LuckyCatPaysOutWhenTheBetOutgrowsTheMoney()
     {
-        foreach (string cat in new[] { "Lucky Cat", "Acorn" })
+        foreach (string scene in new[] { "BettingGame", "Slots" })
         {
-            Player.Open(0);
-            Vars.money = 1;
-            Vars.moneyEarned = 30;
-            Vars.catMoney = 50;
-            Enter("BettingGame", 0, cat);
-            Do("wait 0.1");
-            Assert.Equal("GameOver", Scene);
-            Assert.NotNull(Player.Find("Loss"));
-            Assert.Equal(cat == "Lucky Cat" ? 51 : 1, Vars.money);
-            Assert.Equal(cat == "Lucky Cat" ? "80$" : "30$", Text("MoneyEarned"));
-            Assert.Equal(Empty, Vars.items);
+            foreach ((string item, int catMoney) in new[] { ("Lucky Cat", 50), ("Lucky Cat", 0), ("Acorn", 50) })
+            {
+                Player.Open(0);
+                Vars.money = 1;
+                Vars.moneyEarned = 30;
+                Vars.catMoney = catMoney;
+                Enter(scene, 0, item);
+                Do("wait 0.1");
+                bool rescued = item == "Lucky Cat" && catMoney == 50;
+                Assert.Equal(rescued ? scene : "GameOver", Scene);
+                Assert.Equal(rescued ? 51 : 1, Vars.money);
+                Assert.Equal(rescued ? 80 : 30, Vars.moneyEarned);
+                Assert.Equal(Empty, Vars.items);
+                if (!rescued)
+                {
+                    Assert.NotNull(Player.Find("Loss"));
+                    Assert.Equal(("30$", "1"), (Text("MoneyEarned"), Text("Round")));
+                }
+            }
         }
     }
 

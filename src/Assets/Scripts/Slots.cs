@@ -90,7 +90,9 @@ public class Slots : MonoBehaviour
 					}
 				}
 			}
-			varManager.GameOver();
+			if (bet > varManager.money) {
+				varManager.GameOver();
+			}
 		}
 
 		
@@ -520,7 +522,7 @@ public class Slots : MonoBehaviour
 			string cardName = card.GetComponent<SpriteRenderer>().sprite.name;
 			int idx = int.Parse(cardName.Split("_")[1]);
 			string cardType = cardTypes[idx];
-			if (number == "JK") {
+			if (number == "JK" && counter < chosedCards.Count - 1) {
 				counter++;
 				number = cardTypes[int.Parse(chosedCards[counter].GetComponent<SpriteRenderer>().sprite.name.Split("_")[1])].Split("_")[1];
 			}
@@ -549,13 +551,13 @@ public class Slots : MonoBehaviour
 			}
 
 			if (toCheckAfter == "J" || toCheckAfter == "Q" || toCheckAfter == "K") {
-				toCheckAfter = "10";
+				toCheckAfter = cardNumbers[cardNumbers.IndexOf(toCheckAfter) + 1];
 			}
-			else if (toCheckAfter == "A") {
+			else if (toCheckAfter == "A" || toCheckAfter == "11") {
 				toCheckAfter = "11";
 			}
 			else if (toCheckAfter == "JK") {
-				toCheckAfter = "100";
+				toCheckAfter = cardTypes[int.Parse(chosedCards[Math.Min(counter + 1, chosedCards.Count - 1)].GetComponent<SpriteRenderer>().sprite.name.Split("_")[1])].Split("_")[1];
 			}
 			else if (toCheckAfter != "100") {
 				toCheckAfter = cardNumbers[int.Parse(toCheckAfter)-1];
