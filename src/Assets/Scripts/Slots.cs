@@ -546,7 +546,7 @@ public class Slots : MonoBehaviour
 			int idx2 = int.Parse(cardName2.Split("_")[1]);
 			string cardType2 = cardTypes[idx2];
 			
-			if (cardType.Split("_")[1] != toCheckAfter && cardType2.Split("_")[1] != "JK" && toCheckAfter != "100") {
+			if (cardType.Split("_")[1] != toCheckAfter && cardType2.Split("_")[1] != "JK") {
 				return false;
 			}
 
@@ -559,7 +559,7 @@ public class Slots : MonoBehaviour
 			else if (toCheckAfter == "JK") {
 				toCheckAfter = cardTypes[int.Parse(chosedCards[Math.Min(counter + 1, chosedCards.Count - 1)].GetComponent<SpriteRenderer>().sprite.name.Split("_")[1])].Split("_")[1];
 			}
-			else if (toCheckAfter != "100") {
+			else {
 				toCheckAfter = cardNumbers[int.Parse(toCheckAfter)-1];
 			}
 
