@@ -96,12 +96,12 @@ public class Slots : MonoBehaviour
 		}
 
 		
-		Sprite[] array = Resources.LoadAll<Sprite>(fileName);
-		spriteList = new List<Sprite>(array);
+		Sprite[] sprites = Resources.LoadAll<Sprite>(fileName);
+		spriteList = new List<Sprite>(sprites);
 		
 
 
-		foreach (Sprite sprite in array) {
+		foreach (Sprite sprite in sprites) {
 			string[] name = sprite.name.Split("_");
 			if (name[1] == "54") {
 				break;
@@ -109,7 +109,7 @@ public class Slots : MonoBehaviour
 			spritesMixed.Insert(Random.Range(0, spritesMixed.Count), sprite);
 		}
 
-		foreach (Sprite sprite in array) {
+		foreach (Sprite sprite in sprites) {
 			string[] name = sprite.name.Split("_");
 			if (name[1] == "54") {
 				break;
@@ -128,7 +128,7 @@ public class Slots : MonoBehaviour
 			foreach (var item in varManager.items) {
 				if (item == "Joke up my Sleeve") {
 					for (int i = 0; i < 3; i++) {
-						var blackIdx = -1;
+						var lastNonJokerIdx = -1;
 						var idx = 0;
 						var selcetedIdx = -1;
 						foreach (var sprite in spritesMixed) {
@@ -136,7 +136,7 @@ public class Slots : MonoBehaviour
 							string[] cardType = cardTypes[int.Parse(name[1])].Split("_");
 							var randomCard = Random.Range(0, 100);
 							if (cardType[1] != "JK") {
-								blackIdx = idx;
+								lastNonJokerIdx = idx;
 								if (randomCard <= 3) {
 									selcetedIdx = idx;
 									break;
@@ -147,7 +147,7 @@ public class Slots : MonoBehaviour
 						}
 
 						if (selcetedIdx == -1) {
-							selcetedIdx = blackIdx;
+							selcetedIdx = lastNonJokerIdx;
 						}
 						spritesMixed[selcetedIdx] = spriteList[numsToFill[Random.Range(0, numsToFill.Count)]];
 					}
@@ -397,26 +397,26 @@ public class Slots : MonoBehaviour
 			stackNum++;
 		}
 		
-		int temp = cardNumbers.IndexOf(startingPoint);
+		int startIdx = cardNumbers.IndexOf(startingPoint);
 
 		string one = startingPoint;
 		string two = startingPoint;
 		string three = startingPoint;
 		
-		string others = cardNumbers[temp + 1];
-		string others1 = cardNumbers[temp + 2];
+		string secondNumber = cardNumbers[startIdx + 1];
+		string thirdNumber = cardNumbers[startIdx + 2];
 
-		int idx1 = twoDList[1].IndexOf(others);
-		int idx2 = twoDList[2].IndexOf(others1);
+		int idx1 = twoDList[1].IndexOf(secondNumber);
+		int idx2 = twoDList[2].IndexOf(thirdNumber);
 
 		if (idx1 == -1 || idx2 == -1) {
 			return false;
 		}
 		idxs.Add(twoDList[0].IndexOf(one));
-		two = others;
+		two = secondNumber;
 		idxs.Add(twoDList[1].IndexOf(two));
 		
-		three = others1;
+		three = thirdNumber;
 		idxs.Add(twoDList[2].IndexOf(three));
 
 
@@ -463,8 +463,7 @@ public class Slots : MonoBehaviour
 		bool flush = false;
 		
 		for (int i = 0; i < 13; i++) {
-			string num = "";
-			num = cardNumbers[i];
+			string num = cardNumbers[i];
 			if (AIEvalThreeOfAKind(num)) {
 				threeOfAKind = true;
 				break;
@@ -542,11 +541,7 @@ public class Slots : MonoBehaviour
 			int idx = int.Parse(cardName.Split("_")[1]);
 			string cardType = cardTypes[idx];
 
-			string cardName2 = chosedCards[counter].GetComponent<SpriteRenderer>().sprite.name;
-			int idx2 = int.Parse(cardName2.Split("_")[1]);
-			string cardType2 = cardTypes[idx2];
-			
-			if (cardType.Split("_")[1] != toCheckAfter && cardType2.Split("_")[1] != "JK") {
+			if (cardType.Split("_")[1] != toCheckAfter && cardType.Split("_")[1] != "JK") {
 				return false;
 			}
 
@@ -730,23 +725,23 @@ public class Slots : MonoBehaviour
 		list.Add(-5.5f);
 		list.Add(-0.7f);
 		list.Add(4.1f);
-        var padkek = Instantiate(cardPrefab, new Vector2(0, 0), Quaternion.identity);
-		padkek.GetComponent<SpriteRenderer>().sprite = spritesMixed[0];
+        var card = Instantiate(cardPrefab, new Vector2(0, 0), Quaternion.identity);
+		card.GetComponent<SpriteRenderer>().sprite = spritesMixed[0];
         spritesMixed.RemoveAt(0);
-        padkek.transform.position = new Vector3(list[stack], i * offset + 3.28f, 0);
-        padkek.AddComponent<BoxCollider2D>();
-		padkek.name = "card_" + i + stackNum;
-		padkek.GetComponent<BoxCollider2D>().layerOverridePriority = i;
-        cards[stack].Add(padkek);
+        card.transform.position = new Vector3(list[stack], i * offset + 3.28f, 0);
+        card.AddComponent<BoxCollider2D>();
+		card.name = "card_" + i + stackNum;
+		card.GetComponent<BoxCollider2D>().layerOverridePriority = i;
+        cards[stack].Add(card);
     }
 	
 	void MakeAICard(int i, string stackNum, int stack)
 	{
-		var padkek = Instantiate(cardPrefab, new Vector2(-1000, 0), Quaternion.identity);
-		padkek.GetComponent<SpriteRenderer>().sprite = spritesMixedAi[0];
+		var card = Instantiate(cardPrefab, new Vector2(-1000, 0), Quaternion.identity);
+		card.GetComponent<SpriteRenderer>().sprite = spritesMixedAi[0];
 		spritesMixedAi.RemoveAt(0);
-		padkek.name = "card_" + i + stackNum;
-		AIcards[stack].Add(padkek);
+		card.name = "card_" + i + stackNum;
+		AIcards[stack].Add(card);
 	}
 
 }
