@@ -230,16 +230,16 @@ public class Game : MonoBehaviour
         {
             foreach (GameObject card in cards)
             {
-                float speed = 3.42f;
+                float desiredPosY = 3.42f;
 
-                if (card.gameObject.transform.position.y <= speed + 0.1f && card.gameObject.transform.position.y <= speed - 0.1f)
+                if (card.gameObject.transform.position.y <= desiredPosY + 0.1f && card.gameObject.transform.position.y <= desiredPosY - 0.1f)
                 {
-                    float distance = speed - card.transform.position.y;
+                    float distance = desiredPosY - card.transform.position.y;
                     card.gameObject.transform.Translate(0, distance * animSpeed * Time.deltaTime, 0);
                 }
                 else
                 {
-                    card.gameObject.transform.position = new Vector2(card.gameObject.transform.position.x, speed);
+                    card.gameObject.transform.position = new Vector2(card.gameObject.transform.position.x, desiredPosY);
                     revealAnim = false;
 
                     revealAnimFinished = true;
