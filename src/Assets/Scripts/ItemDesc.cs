@@ -59,9 +59,7 @@ public class ItemDesc : MonoBehaviour
             return;
         }
         description.SetActive(true);
-        GameObject g = overlapped.gameObject;
-
-        hoverObject = g;
+        hoverObject = overlapped.gameObject;
         description.transform.position = new Vector2(mousePos[0] + 2.5f, mousePos[1] - 2f);
 
         string itemName = hoverObject.GetComponent<SpriteRenderer>().sprite.name;

@@ -41,7 +41,7 @@ public class ItemInventory : MonoBehaviour
         List<Sprite> icons = new List<Sprite>(Resources.LoadAll<Sprite>(fileName));
         foreach (string s in varManager.items)
         {
-            if(!(s != string.Empty))
+            if(s == string.Empty)
             {
                 break;
             }     
@@ -82,9 +82,7 @@ public class ItemInventory : MonoBehaviour
             hoverObject = null;
             return;
         }
-        GameObject g = overlapped.gameObject;
-
-        hoverObject = g;
+        hoverObject = overlapped.gameObject;
     }
     // Update is called once per frame
     void Update()

@@ -299,16 +299,13 @@ public class ItemShop : MonoBehaviour
             hoverObject = null;
             return;
         }
-        GameObject g = overlapped.gameObject;
-
-        hoverObject = g;
+        hoverObject = overlapped.gameObject;
     }
 
     void InstantiateItem(Sprite itemSprite)
     {
-        Sprite wantedSprite = itemSprite;
         GameObject itemGameObject = Instantiate(itemPrefab);
-        itemGameObject.GetComponent<SpriteRenderer>().sprite = wantedSprite;
+        itemGameObject.GetComponent<SpriteRenderer>().sprite = itemSprite;
 
         itemPrefabs.Add(itemGameObject);
     }

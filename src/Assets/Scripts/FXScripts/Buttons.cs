@@ -93,8 +93,7 @@ public class Buttons : MonoBehaviour
         //Start first game
         yield return new WaitForSeconds(4f);
 
-        GameObject tempVariableapproach = GameObject.FindGameObjectWithTag("Global");
-        varManager = tempVariableapproach.GetComponent<GlobalVars>();
+        varManager = GameObject.FindGameObjectWithTag("Global").GetComponent<GlobalVars>();
 
 
         for (int index = 0; index < 4; index++)
