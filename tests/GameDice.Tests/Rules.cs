@@ -194,6 +194,14 @@ public class Rules : Play
         Assert.Equal("Items_8", Cards("ShopItem(Clone)")[2]);
         Do("click 0 -2.5");
         Assert.Equal("Silver Dice", Vars.items[3]);
+
+        Player.Open(0);
+        Vars.games.AddRange(new[] { "Slots", "BettingGame", "Slots" });
+        Enter("Shop", 2, Enumerable.Repeat("Newbie Gambling", 4).ToArray());
+        shop = Script<ItemShop>("ItemShop");
+        Assert.Equal("Random Chances:\nNothing: 0%\nCommon: 30%\nRare: 40%\nLegendary: 30%", shop.RndRarityChances.text);
+        Do("click 0 -2.5");
+        Assert.Equal("Silver Dice", Vars.items[4]);
     }
 
     [Fact]

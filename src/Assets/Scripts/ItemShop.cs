@@ -82,6 +82,7 @@ public class ItemShop : MonoBehaviour
         if(amountOfNewbieGambling > 2)
         {
             noNewbieGambling = true;
+            amountOfNewbieGambling = 3;
         }
         RndRarityChances.text = string.Format("Random Chances:\nNothing: {0}%\nCommon: {1}%\nRare: {2}%\nLegendary: {3}%",
             percentages[0, amountOfNewbieGambling], percentages[1, amountOfNewbieGambling] - percentages[0, amountOfNewbieGambling],
@@ -322,6 +323,10 @@ public class ItemShop : MonoBehaviour
 
         //Chances For Gamble Items
         int stackCount = GetAmountOfStringInList("Newbie Gambling", varManager.items);
+        if (stackCount > 3)
+        {
+            stackCount = 3;
+        }
         int rarity = -1;
         int rndRarity = Random.Range(0, 100);
         if (rndRarity < percentages[0, stackCount])
